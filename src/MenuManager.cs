@@ -277,12 +277,12 @@ public class MenuManager : MonoBehaviour
 	}
 	public void soundoff()
     {
-      // Volume is saved as 1 for off and 2 for on, so 0 means never chosen.
+      // Volume is saved as 1 for off and 0 for on, which SoundManager also reads as never chosen.
       PlayerPrefs.SetInt("vol",1);
     }
     public void soundOn()
     {
-      PlayerPrefs.SetInt("vol", 2);
+      PlayerPrefs.SetInt("vol", 0);
     }
 public void inc()
     {
