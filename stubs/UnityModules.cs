@@ -107,12 +107,7 @@ namespace UnityEngine
     {
         public string lastPlayed;
 
-        public void Play(string animation)
-        {
-            lastPlayed = animation;
-        }
-
-        public void Play(string animation, PlayMode mode)
+        public void Play(string animation, PlayMode mode = PlayMode.StopSameLayer)
         {
             lastPlayed = animation;
         }
@@ -195,8 +190,9 @@ namespace UnityEngine
                     continue;
                 foreach (Collider col in go.GetComponents<Collider>())
                 {
-                    Vector3 min = col.bounds.center - col.size / 2;
-                    Vector3 max = col.bounds.center + col.size / 2;
+                    Bounds b = col.bounds;
+                    Vector3 min = b.center - b.size / 2;
+                    Vector3 max = b.center + b.size / 2;
                     float enter = 0;
                     float exit = maxDistance;
                     bool inside = true;
