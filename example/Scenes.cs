@@ -214,6 +214,7 @@ public static class Scenes
         p.RunPose = "Run";
         p.WalkPose = "Walk";
         p.Death = "Death";
+        p.AttackPose = "Attack";
         // A wall beside the player hides it from the patroller, which wakes by listening.
         Obj("Wall", null, true, -3, 0).AddComponent<Collider>().size = new Vector3(1, 4, 4);
 

@@ -125,11 +125,15 @@ public class Enemy : MonoBehaviour
                 break;
         }
         
-        // isGrounded is never set in this class, so fallvelocity keeps growing by 90 * GravityMult
-        // per second; at GravityMult 1 that is about -90 after one second.
+        // Off the ground fallvelocity grows by 90 * GravityMult per second; on it, it is cleared.
+        isGrounded = GroundChecking();
         if (!isGrounded)
         {
             fallvelocity -= 90 * GravityMult * Time.deltaTime;
+        }
+        else
+        {
+            fallvelocity = 0;
         }
     }
     /// <summary>

@@ -24,6 +24,7 @@ public class EnemyAI : MonoBehaviour
     public string RunPose;
     public string WalkPose;
     public string Death;
+    public string AttackPose;
     public bool canSeePlayer;
     public static EnemyAI Instance1;
 
@@ -70,7 +71,7 @@ public class EnemyAI : MonoBehaviour
                     canChase = false;
 				    Vector3 targetPosition = Player.position;
                     transform.parent.LookAt(targetPosition);
-                    Myself.GetComponent<Animator>().Play(Death);
+                    Myself.GetComponent<Animator>().Play(AttackPose);
                     canChase = false;
                     listenDistance = 70f;
                 }

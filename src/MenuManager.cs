@@ -102,8 +102,8 @@ public class MenuManager : MonoBehaviour
         totalCashSnow.text = PlayerPrefs.GetInt("coins") + " $";
 		Debug.Log (PlayerPrefs.GetInt("UnlockedLevel"));
 
-        // Sensitivity is saved every frame, so inc and dec take effect without a separate save; it
-        // has no bounds and can go below zero.
+        // Sensitivity is saved every frame, so inc and dec take effect without a separate save; dec
+        // stops at 1.
         PlayerPrefs.SetInt("sensit", Sensitivity);
         // Either desert key removes the desert lock image; nothing in this class sets it back.
         if (PlayerPrefs.GetInt("desertUnlockKey1") == 1 || PlayerPrefs.GetInt("desertUnlockKey2") == 1)
@@ -291,7 +291,8 @@ public void inc()
     }
     public void dec()
     {
-        Sensitivity--;
+        if (Sensitivity > 1)
+            Sensitivity--;
       
     }
    

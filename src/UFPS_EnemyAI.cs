@@ -149,12 +149,12 @@ public class UFPS_EnemyAI : MonoBehaviour
 					transform.rotation = Quaternion.Lerp(transform.rotation, ShootAngle, Time.deltaTime * 50f);
 					RunOrCrwl = true;
 					// At cover 0, j switches to cover 1 after 10 s; at cover 1, back to cover 0
-					// after 7 s. Invoke is queued again every frame while the guard stays there.
-					if (Vector3.Distance(EnemyCoverPoint[0].transform.position, transform.position) <= 1)
+					// after 7 s. Only one switch is queued at a time while the guard stays there.
+					if (Vector3.Distance(EnemyCoverPoint[0].transform.position, transform.position) <= 1 && !IsInvoking("wait1"))
 					{
 						Invoke("wait1", 10f);
 					}
-					if (Vector3.Distance(EnemyCoverPoint[1].transform.position, transform.position) <= 1)
+					if (Vector3.Distance(EnemyCoverPoint[1].transform.position, transform.position) <= 1 && !IsInvoking("wait"))
 					{
 						Invoke("wait", 7f);
 					}

@@ -69,6 +69,7 @@ public class LevelTests : GameTest
         Assert.True(Distance("Guard", "GuardCover0") <= 1);
         Run("wait 8");
         Assert.True(Distance("Guard", "GuardCover1") <= 1);
+        Assert.False(Get<UFPS_EnemyAI>("Guard").IsInvoking("wait1"));
         Run("wait 12");
         Assert.True(Distance("Guard", "GuardCover0") <= 1);
     }
@@ -97,6 +98,7 @@ public class LevelTests : GameTest
         Assert.InRange(Distance("PatrollerController", "Player"), 9.5f, 10);
         Vector3 toPlayer = Find("Player").transform.position - Find("Patroller").transform.position;
         Assert.True(Vector3.Dot(Find("Patroller").transform.forward, toPlayer.normalized) > 0.99f);
+        Assert.Equal("Attack", Get<Animator>("Patroller").lastPlayed);
         Vector3 stop = Find("Patroller").transform.position;
         Run("wait 1");
         Assert.Equal(stop, Find("Patroller").transform.position);
