@@ -137,7 +137,7 @@ public class EnemyAI : MonoBehaviour
         // units the index wraps, so with 4 waypoints index 3 goes to 0.
         if (Vector3.Distance(target, new Vector3(transform.parent.position.x, wayPoints[index].transform.position.y, transform.parent.position.z)) < 0.5f)
         {
-            index = (index = index + 1) % wayPoints.Length;
+            index = (index + 1) % wayPoints.Length;
             controller.SimpleMove(transform.parent.forward * 5f);
 
         }
