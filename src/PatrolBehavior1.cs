@@ -45,7 +45,7 @@ public class PatrolBehavior1 : MonoBehaviour
         // every frame.
         if(!animation)
         {
-                base.GetComponent<Animation>().Play(walkOrRunAnim);
+                GetComponent<Animation>().Play(walkOrRunAnim);
         }
         // Point 0 is the end of the route; both animation modes disable this component here, so
         // movement stops for good.
@@ -53,13 +53,13 @@ public class PatrolBehavior1 : MonoBehaviour
         {
             i = 1;
             if(animator){
-                base.GetComponent<Animator>().SetBool("idle", true);
-                base.GetComponent<PatrolBehavior1>().enabled = false;
+                GetComponent<Animator>().SetBool("idle", true);
+                GetComponent<PatrolBehavior1>().enabled = false;
             }
             if (animation1)
             {
-                base.GetComponent<Animation>().Play(idle);
-                base.GetComponent<PatrolBehavior1>().enabled = false;
+                GetComponent<Animation>().Play(idle);
+                GetComponent<PatrolBehavior1>().enabled = false;
             }
             // Raises the level 2 alarm each frame while within 1 unit of point 0, unless a mode
             // above has disabled the component.
